@@ -17,7 +17,8 @@ while (!phone.Closed && (line = Console.ReadLine()) != null)
             break;
         case "type":
             var typed = rest.Split(' ', 2);
-            found = phone.Type(typed[0], typed.Length > 1 ? typed[1] : "");
+            rest = typed[0];
+            found = phone.Type(rest, typed.Length > 1 ? typed[1] : "");
             break;
         case "back":
             phone.Back();
@@ -27,7 +28,7 @@ while (!phone.Closed && (line = Console.ReadLine()) != null)
             continue;
     }
     if (!found)
-        Console.WriteLine("Nothing on the screen is called " + rest.Split(' ')[0]);
+        Console.WriteLine("Nothing on the screen is called " + rest);
     Show();
 }
 
