@@ -94,6 +94,7 @@ namespace PlayToLearn
             LastRep = false;
             nb_cor = 0;
             nb_fal = 0;
+            val = "Go";
             base.OnNavigatedTo(e);
         }
 
@@ -102,6 +103,7 @@ namespace PlayToLearn
         /// </summary>
         protected override void OnBackKeyPress(CancelEventArgs e) {
             NavigationService.Navigate(new Uri("/Maths.xaml", UriKind.RelativeOrAbsolute));
+            e.Cancel = true;
         }
 
         /// <summary>

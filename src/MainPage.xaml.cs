@@ -35,6 +35,7 @@ namespace PlayToLearn
         private void Image_Tap(object sender, GestureEventArgs e)
         {
             Storyboard1.Begin();
+            Storyboard1.Completed -= new EventHandler(Storyboard1_Completed);
             Storyboard1.Completed += new EventHandler(Storyboard1_Completed);
         }
 
@@ -46,6 +47,7 @@ namespace PlayToLearn
         private void Image_Tap_1(object sender, GestureEventArgs e)
         {
             Storyboard2.Begin();
+            Storyboard2.Completed -= Storyboard2_Completed;
             Storyboard2.Completed += Storyboard2_Completed;
         }
 
@@ -57,6 +59,7 @@ namespace PlayToLearn
         private void Image_Tap_2(object sender, GestureEventArgs e)
         {
             Storyboard3.Begin();
+            Storyboard3.Completed -= Storyboard3_Completed;
             Storyboard3.Completed += Storyboard3_Completed;
         }
 

@@ -24,6 +24,7 @@ namespace PlayToLearn
         private void TextBlock_Tap(object sender, GestureEventArgs e)
         {
             Storyboardadd.Begin();
+            Storyboardadd.Completed -= Storyboardadd_Completed;
             Storyboardadd.Completed += Storyboardadd_Completed;
         }
 
@@ -36,6 +37,7 @@ namespace PlayToLearn
         private void TextBlock_Tap_1(object sender, GestureEventArgs e)
         {
             Storyboardsub.Begin();
+            Storyboardsub.Completed -= Storyboardsub_Completed;
             Storyboardsub.Completed += Storyboardsub_Completed;
         }
 
@@ -47,6 +49,7 @@ namespace PlayToLearn
         private void TextBlock_Tap_2(object sender, GestureEventArgs e)
         {
             Storyboardmul.Begin();
+            Storyboardmul.Completed -= Storyboardmul_Completed;
             Storyboardmul.Completed += Storyboardmul_Completed;
         }
 
@@ -58,6 +61,7 @@ namespace PlayToLearn
         {
             // Back goes to the start menu explicitly.
             NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.RelativeOrAbsolute));
+            e.Cancel = true;
             base.OnBackKeyPress(e);
         }
     }

@@ -62,15 +62,15 @@ public class Phone
     }
 
     /// <summary>
-    /// The back key: the page may cancel it or navigate itself; else the frame goes back, and with
-    /// no page behind, the app closes.
+    /// The back key: unless the page cancels it, the frame goes back, and with no page behind, the
+    /// app closes.
     /// </summary>
     public void Back() => Turn(() =>
     {
         var page = Frame.Content;
         var e = new CancelEventArgs();
         page.OnBackKeyPress(e);
-        if (e.Cancel || Frame.Content != page)
+        if (e.Cancel)
             return;
         if (Frame.CanGoBack)
         {

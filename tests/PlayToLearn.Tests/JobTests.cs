@@ -57,6 +57,10 @@ public class JobTests
         Assert.Equal(new[] { "/Animals.xaml" }, phone.Screen());
         phone.Back();
         Assert.Equal("/MainPage.xaml", Address);
+        // The same image again opens one page, so back returns to the start menu.
+        phone.Tap("image1");
+        phone.Back();
+        Assert.Equal("/MainPage.xaml", Address);
         phone.Tap("image2");
         Assert.Equal(new[] { "/Learn.xaml" }, phone.Screen());
         phone.Back();
