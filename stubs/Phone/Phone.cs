@@ -67,9 +67,8 @@ public class Phone
     /// </summary>
     public void Back() => Turn(() =>
     {
-        var page = Frame.Content;
         var e = new CancelEventArgs();
-        page.OnBackKeyPress(e);
+        Frame.Content.OnBackKeyPress(e);
         if (e.Cancel)
             return;
         if (Frame.CanGoBack)
