@@ -39,20 +39,17 @@ namespace PlayToLearn
                     case 4:
                     case 5:
                     case 6:
-                        SolidColorBrush rbrush = new SolidColorBrush(Colors.Red);
-                        textBlock2.Foreground = rbrush;
+                        textBlock2.Foreground = new SolidColorBrush(Colors.Red);
                         textBlock2.Text = "You have to study more  -_-";
                         break;
                     case 7:
                     case 8:
                     case 9:
-                        SolidColorBrush gbrush = new SolidColorBrush(Colors.Green);
-                        textBlock2.Foreground = gbrush;
+                        textBlock2.Foreground = new SolidColorBrush(Colors.Green);
                         textBlock2.Text = "You good at Maths  :)";
                         break;
                     case 10:
-                        SolidColorBrush ggbrush = new SolidColorBrush(Colors.Green);
-                        textBlock2.Foreground = ggbrush;
+                        textBlock2.Foreground = new SolidColorBrush(Colors.Green);
                         textBlock2.Text = "You are Excellent  :D";
                         break;
                 }
